@@ -1,0 +1,14 @@
+using TELVOVIO.Util.Tipos;
+using TELVOVIO.Util.Objetos;
+
+namespace TELVOVIO.BPOContabil.DAL
+{
+    internal class Ambiente
+    {
+        /// <summary>
+        /// System name used to build the default data connection when no other name or installation
+        /// code is given.
+        /// </summary>
+        public const string SISTEMA_BPO = "BPOCONTABIL";
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Web;
+using System.Data;
+using TELVOVIO.Util.Objetos;
+using TELVOVIO.Util.Tipos;
+using TELVOVIO.Util.Validadores;
+using TELVOVIO.Dados;
+
+namespace TELVOVIO.BPOContabil.DAL
+{
+    /// <summary>
+    /// Data access for the analytic and summary accounting position reports; each method runs one
+    /// stored procedure over a date range.
+    /// </summary>
+    internal class DispatcherRelatorios : DispatcherBaseJD
+    {
+        private const string PROC_CONTABIL_CONSULTAR_POS_CONT_ANALITICO = "JD_SP_CONTABIL_CONSULTAR_POS_CONT_ANALITICO_V2";
+        private const string PROC_CONTABIL_CONSULTAR_POS_CONT_SINTETICO = "JD_SP_CONTABIL_CONSULTAR_POS_CONT_SINTETICO_V3";
+
+        public DispatcherRelatorios() : base() { }
+
+        public DataSet ConsultarPosicaoContabilAnalitico(DateTime pDataInicial, DateTime pDataFinal)
+        {
+            // The order of the two dates must match the procedure's parameter order, initial date
+            // first.
+            object[] pValor = new object[] { pDataInicial, pDataFinal };
+
+            return AcessoTabelasJD.ObterRegistros(DispatcherRelatorios.PROC_CONTABIL_CONSULTAR_POS_CONT_ANALITICO, ref pValor);
+           }
+
+        public DataSet ConsultarPosicaoContabilSintetico(DateTime pDataInicial, DateTime pDataFinal)
+        {
+            object[] pValor = new object[] { pDataInicial, pDataFinal };
+
+            return AcessoTabelasJD.ObterRegistros(DispatcherRelatorios.PROC_CONTABIL_CONSULTAR_POS_CONT_SINTETICO, ref pValor);
+        }         
+        
+    }
+}

@@ -1,0 +1,16 @@
+using TELVOVIO.Util.Objetos;
+using TELVOVIO.Util.Tipos;
+using TELVOVIO.Util.Validadores;
+
+
+namespace TELVOVIO.BPOContabil.DAL
+{
+    /// <summary>
+    /// Dispatcher with no members of its own; it only gives access to the shared BaseDispatcher
+    /// data access.
+    /// </summary>
+    internal class DispatcherUtil : DispatcherBaseJD
+    {
+        public  DispatcherUtil(): base() { }        
+    }
+}
