@@ -2,14 +2,10 @@ using TELVOVIO.BPOContabil.DAL;
 using TELVOVIO.BPOContabil.DML;
 using TELVOVIO.BPOBack.BLL;
 using TELVOVIO.BPOBack.DML;
-using TELVOVIO.BPOContabil.Worker.Component.Util;
 using TELVOVIO.BPOContabil.DML.Masks;
-using TELVOVIO.BPOContabil.DML.Relatorios;
 using TELVOVIO.BPOContabil.DML.CadastroPositivo;
 using TELVOVIO.Util.Tipos;
-using TELVOVIO.Util.Arquivos;
 using System.Xml.Serialization;
-using static TELVOVIO.BPOContabil.DML.CadastroPositivo.CadastroPositivoBase;
 using TELVOVIO.BPOContabil.DML.Masks.CadastroPositivo;
 using static TELVOVIO.BPOContabil.DML.CadastroPositivo.RemessaCadastroPositivo;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using TELVOVIO.BPOContabil.DML;
 using TELVOVIO.BPOContabil.DAL;
-using DEPARA = TELVOVIO.BPOContabil.DML.DeParaContabeis;
 using TELVOVIO.Util.Tipos;
 using TELVOVIO.BPOContabil.DML.Masks;
 using System.Xml.Serialization;
@@ -22,9 +21,8 @@ namespace TELVOVIO.BPOContabil.BLL
         {        
             Parametros parametros = new BoParametros().Consultar();
 
-            // The error message shows the requested date, not today's date.
             if (pDataReferencia > DateTime.Now.Date)
-                throw new Exception(string.Format("Data do fechamento não pode ser superior ao dia de hoje {0:dd/MM/yyyy}.", pDataReferencia));
+                throw new Exception(string.Format("Data do fechamento não pode ser superior ao dia de hoje {0:dd/MM/yyyy}.", DateTime.Now.Date));
 
             if (pDataReferencia <= parametros.DataFechamento)
                 throw new Exception(string.Format("Data do fechamento deve ser superior ao último fechamento {0:dd/MM/yyyy}.", parametros.DataFechamento));
@@ -50,7 +48,7 @@ namespace TELVOVIO.BPOContabil.BLL
                 StringBuilder strCriticas = new StringBuilder();
 
                 foreach (var item in encontraCriticas)
-                    strCriticas.Append(item.CodCrit.ToDescription());
+                    strCriticas.Append(CriticasFechamento.RetornarDescricaoCritica(item.CodCrit));
 
                 throw new Exception(strCriticas.ToString());
             }
@@ -94,7 +92,7 @@ namespace TELVOVIO.BPOContabil.BLL
         {
             Parametros parametros = new BoParametros().Consultar();
             if (pDataReferencia > DateTime.Now.Date)
-                throw new Exception(string.Format("Data do pré-fechamento não pode ser superior ao dia de hoje {0:dd/MM/yyyy}.", pDataReferencia));
+                throw new Exception(string.Format("Data do pré-fechamento não pode ser superior ao dia de hoje {0:dd/MM/yyyy}.", DateTime.Now.Date));
 
             if (pDataReferencia <= parametros.DataPreFechamento)
                 throw new Exception(string.Format("Data do pré-fechamento deve ser superior ao último pré-fechamento {0:dd/MM/yyyy}.", parametros.DataPreFechamento));

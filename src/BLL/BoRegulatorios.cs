@@ -12,7 +12,6 @@ using System.IO;
 using System.Xml.Schema;
 using TELVOVIO.BPOContabil.DML.CadastroPositivo;
 using TELVOVIO.BPOContabil.DML.Masks.CadastroPositivo;
-using static TELVOVIO.BPOContabil.DML.CadastroPositivo.CadastroPositivoBase;
 using static TELVOVIO.BPOContabil.DML.TiposRegulatorios;
 
 namespace TELVOVIO.BPOContabil.BLL
@@ -24,15 +23,15 @@ namespace TELVOVIO.BPOContabil.BLL
     public class BoRegulatorios
     {
         /// <summary>
-        /// The operation load runs only when the client load succeeds. The method returns false in
-        /// every case.
+        /// The operation load runs only when the client load succeeds; returns whether both loads
+        /// succeeded.
         /// </summary>
         public bool EfetuarCarga3040(DateTime pDataReferencia, int pNumeroProcesso)
         {
             DispatcherRegulatorios dsp = new DispatcherRegulatorios();
 
             if (dsp.EfetuarCarga3040_Cliente(pDataReferencia, pNumeroProcesso))
-                dsp.EfetuarCarga3040_Operacao(pDataReferencia, pNumeroProcesso);
+                return dsp.EfetuarCarga3040_Operacao(pDataReferencia, pNumeroProcesso);
 
             return false;
         }

@@ -1,5 +1,4 @@
 using TELVOVIO.Util.Tipos;
-using TELVOVIO.Util.Objetos;
 
 namespace TELVOVIO.BPOContabil.DAL
 {

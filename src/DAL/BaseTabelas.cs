@@ -1,6 +1,5 @@
 using System.Web;
 using System.Data;
-using TELVOVIO.Util.Objetos;
 using TELVOVIO.Dados;
 
 namespace TELVOVIO.BPOContabil.DAL

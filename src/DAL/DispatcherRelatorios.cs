@@ -1,9 +1,7 @@
 using System;
 using System.Web;
 using System.Data;
-using TELVOVIO.Util.Objetos;
 using TELVOVIO.Util.Tipos;
-using TELVOVIO.Util.Validadores;
 using TELVOVIO.Dados;
 
 namespace TELVOVIO.BPOContabil.DAL

@@ -1,6 +1,4 @@
-using TELVOVIO.Util.Objetos;
 using TELVOVIO.Util.Tipos;
-using TELVOVIO.Util.Validadores;
 
 
 namespace TELVOVIO.BPOContabil.DAL

@@ -20,10 +20,11 @@ namespace TELVOVIO.BPOContabil.DML
 
         public string Format(string format, object arg, IFormatProvider formatProvider)
         {
-            // The format string from the placeholder is ignored for every argument.
+            // The format string from the placeholder is ignored for every argument; a double is
+            // written fixed-point with the decimal places given to the constructor.
             if (arg is double)
             {
-                return ((double)arg).ToString(_format);
+                return ((double)arg).ToString("F", _format);
             }
             return arg.ToString();
         }
