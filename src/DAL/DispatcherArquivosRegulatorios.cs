@@ -20,9 +20,7 @@ namespace TELVOVIO.BPOContabil.DAL
 
         public bool IncrementarSequencialArquivo(TipoArquivo pArquivo, int pNroProcesso)
         {
-            object[] parametrosProc = { (int)pArquivo, pNroProcesso };
-
-            return AcessoTabelasJD.ExecutarRequisicao(PROC_CONTABIL_INCREMENTAR_SEQUENCIAL_ARQUIVO, ref parametrosProc) == 0;
+            return Executar(PROC_CONTABIL_INCREMENTAR_SEQUENCIAL_ARQUIVO, (int)pArquivo, pNroProcesso);
         }
 
         public ArquivoRegulatorio ConsultarDetalhesArquivo(TipoArquivo pTipoArquivo)
@@ -62,10 +60,7 @@ namespace TELVOVIO.BPOContabil.DAL
             {
                 bool retorno = true;
                 foreach (KeyValuePair<TipoArquivo, string> item in pArquivoDiretorio)
-                {
-                    object[] parametrosProc = { (int)item.Key, item.Value };
-                    retorno &= AcessoTabelasJD.ExecutarRequisicao(PROC_CONTABIL_ATUALIZAR_DIRETORIO_GERACAO, ref parametrosProc) == 0;
-                }
+                    retorno &= Executar(PROC_CONTABIL_ATUALIZAR_DIRETORIO_GERACAO, (int)item.Key, item.Value);
                 dspTransacional.Commit();
                 return retorno;
             }

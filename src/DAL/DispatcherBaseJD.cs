@@ -54,6 +54,14 @@ namespace TELVOVIO.BPOContabil.DAL
             return DBNull.Value;
         }
 
+        /// <summary>
+        /// Runs a procedure with the values in its parameter order; true when the command returned 0.
+        /// </summary>
+        internal bool Executar(string pProcedure, params object[] pValores)
+        {
+            return AcessoTabelasJD.GravarRegistro(pProcedure, ref pValores);
+        }
+
         internal BaseTabelas AcessoTabelasJD
         {
             get

@@ -85,13 +85,5 @@ namespace TELVOVIO.BPOContabil.DAL
             }
             return remessas;
         }
-
-        /// <summary>
-        /// Runs a procedure that takes the reference date, and the process number where given.
-        /// </summary>
-        private bool Executar(string pProcedure, params object[] pValores)
-        {
-            return AcessoTabelasJD.ExecutarRequisicao(pProcedure, ref pValores) == 0;
-        }
     }
 }

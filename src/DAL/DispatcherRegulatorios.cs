@@ -211,10 +211,5 @@ namespace TELVOVIO.BPOContabil.DAL
         {
             return AcessoTabelasJD.ObterRegistros(pProcedure, ref pValores).Tables[0].Rows.Cast<DataRow>().ToList();
         }
-
-        private bool Executar(string pProcedure, params object[] pValores)
-        {
-            return AcessoTabelasJD.ExecutarRequisicao(pProcedure, ref pValores) == 0;
-        }
     }
 }
