@@ -227,9 +227,7 @@ namespace TELVOVIO.BPOContabil.BLL
                 }
             };
 
-            // The history is always loaded in Completo format, whatever pFormatoRemessa is; that
-            // argument sets only the header field.
-            remessaCadastroPositivo.HistoricoCreditoConsumidores.EnvioHistoricoCredito.Clientes = dsp.ConsultarHistoricoCreditoCliente(pDataReferencia, parametros, RemessaCadastroPositivo.Formato.Completo);
+            remessaCadastroPositivo.HistoricoCreditoConsumidores.EnvioHistoricoCredito.Clientes = dsp.ConsultarHistoricoCreditoCliente(pDataReferencia, parametros, pFormatoRemessa);
 
             return remessaCadastroPositivo;
         }
