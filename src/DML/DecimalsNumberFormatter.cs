@@ -26,7 +26,7 @@ namespace TELVOVIO.BPOContabil.DML
             {
                 return ((double)arg).ToString("F", _format);
             }
-            return arg.ToString();
+            return arg == null ? string.Empty : arg.ToString();
         }
 
         /// <summary>
