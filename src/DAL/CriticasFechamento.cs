@@ -22,9 +22,8 @@ namespace TELVOVIO.BPOContabil.DAL
 
         public static CodigoCritica ConverterCodCritEnum(Int32 pCodCrit)
         {
-            // A new enum value is zero, so any code other than 1 or 2, including negatives, comes
-            // back as NaoDefinido.
-            CodigoCritica oCodigoCriticaEnum = new CodigoCritica();
+            // Any code other than 1 or 2, including negatives, comes back as NaoDefinido.
+            CodigoCritica oCodigoCriticaEnum = CodigoCritica.NaoDefinido;
 
             if (pCodCrit == 0)
             {
@@ -47,8 +46,7 @@ namespace TELVOVIO.BPOContabil.DAL
             // description, not "Não Definido.".
             String sDescrCrit = String.Empty;
 
-            // Comparing the cast to zero is the same test as comparing with NaoDefinido.
-            if ((Int32)pCodCrit == 0)
+            if (pCodCrit == CodigoCritica.NaoDefinido)
             {
                 sDescrCrit = "Não Definido.";
             }
