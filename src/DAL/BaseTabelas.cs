@@ -40,12 +40,12 @@ namespace TELVOVIO.BPOContabil.DAL
                 this.dados = FactoryDados.CreateDALDados(pNomeUDL);
         }
 
-        public BaseTabelas(IDALDados pDados, string uDL, string pCodInstalacao)
+        public BaseTabelas(IDALDados pDados, string pNomeUDL, string pCodInstalacao)
         {
             if (pDados != null)
                 this.dados = pDados;
             else
-                this.dados = FactoryDados.CreateDALDados(uDL, pCodInstalacao);
+                this.dados = FactoryDados.CreateDALDados(pNomeUDL, pCodInstalacao);
         }
 
         public BaseTabelas(IDALDados pDados, string pNomeSistema, string pTipoDeRecuperacaoUsuarioSenhaBase, string pCodigoBackOffice, tpBaseConexao pTpBase)
