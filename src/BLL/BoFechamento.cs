@@ -31,7 +31,7 @@ namespace TELVOVIO.BPOContabil.BLL
             // so only one day is processed.
             DateTime ultimoFechamento = parametros.DataFechamento == DateTime.MinValue ? pDataReferencia.AddDays(-1) : parametros.DataFechamento;
 
-            int pNumeroProcesso = 1;
+            int numeroProcesso = 1;
             // Example: last close on the 10th and reference on the 13th gives 3, so the loop
             // covers the 10th to the 13th and skips the 10th.
             int Dias = pDataReferencia.Subtract(ultimoFechamento).Days;
@@ -64,14 +64,14 @@ namespace TELVOVIO.BPOContabil.BLL
                 dspFechamento.IniciarFechamentoContabil(dtData);
 
                 // Executar uma rotina de relatórios / extratos
-                dspFechamento.EfetuarCargaExtratoContabil(dtData, pNumeroProcesso);
+                dspFechamento.EfetuarCargaExtratoContabil(dtData, numeroProcesso);
                 // The order is: open the day, load the extract, the credit bureau data and 3050,
                 // then 3040 at month end, then finalize.
                 BORegulatorios.EfetuarCargaCadastroPositivo(dtData);
-                BORegulatorios.EfetuarCarga3050(dtData, pNumeroProcesso);
+                BORegulatorios.EfetuarCarga3050(dtData, numeroProcesso);
 
                 if (dtData.IsLastDayOfTheMonth())
-                    BORegulatorios.EfetuarCarga3040(dtData, pNumeroProcesso);
+                    BORegulatorios.EfetuarCarga3040(dtData, numeroProcesso);
 
                 dspFechamento.FinalizarFechamentoContabil(dtData);
             }
