@@ -158,12 +158,12 @@ namespace TELVOVIO.BPOContabil.BLL
 
         public Remessa3050.Diario ConsultarCarga_3050_Diario(DateTime pDataReferencia)
         {
-            return new TELVOVIO.BPOContabil.DAL.DispatcherRegulatorios().ConsultarCarga_3050_Diario(pDataReferencia);
+            return new DispatcherRegulatorios().ConsultarCarga_3050_Diario(pDataReferencia);
         }
 
         public Remessa3050.Mensal ConsultarCarga_3050_Mensal(DateTime pDataReferencia)
         {
-            return new TELVOVIO.BPOContabil.DAL.DispatcherRegulatorios().ConsultarCarga_3050_Mensal(pDataReferencia);
+            return new DispatcherRegulatorios().ConsultarCarga_3050_Mensal(pDataReferencia);
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace TELVOVIO.BPOContabil.BLL
             {
                 DateTime DataReferencia = pDataReferencia.SubstractDays(i);
 
-                TELVOVIO.BPOContabil.DML.Remessa3050.Referencia Referencia = new Remessa3050.Referencia()
+                Remessa3050.Referencia Referencia = new Remessa3050.Referencia()
                 {
                     DataRef = DataReferencia.ToString("yyyy-MM-dd")
                                 ,

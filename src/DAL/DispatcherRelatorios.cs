@@ -23,14 +23,14 @@ namespace TELVOVIO.BPOContabil.DAL
             // first.
             object[] pValor = new object[] { pDataInicial, pDataFinal };
 
-            return AcessoTabelasJD.ObterRegistros(DispatcherRelatorios.PROC_CONTABIL_CONSULTAR_POS_CONT_ANALITICO, ref pValor);
+            return AcessoTabelasJD.ObterRegistros(PROC_CONTABIL_CONSULTAR_POS_CONT_ANALITICO, ref pValor);
            }
 
         public DataSet ConsultarPosicaoContabilSintetico(DateTime pDataInicial, DateTime pDataFinal)
         {
             object[] pValor = new object[] { pDataInicial, pDataFinal };
 
-            return AcessoTabelasJD.ObterRegistros(DispatcherRelatorios.PROC_CONTABIL_CONSULTAR_POS_CONT_SINTETICO, ref pValor);
+            return AcessoTabelasJD.ObterRegistros(PROC_CONTABIL_CONSULTAR_POS_CONT_SINTETICO, ref pValor);
         }         
         
     }
