@@ -21,16 +21,16 @@ namespace TELVOVIO.BPOContabil.DAL
         {
             // The order of the two dates must match the procedure's parameter order, initial date
             // first.
-            object[] pValor = new object[] { pDataInicial, pDataFinal };
+            object[] parametrosProc = new object[] { pDataInicial, pDataFinal };
 
-            return AcessoTabelasJD.ObterRegistros(PROC_CONTABIL_CONSULTAR_POS_CONT_ANALITICO, ref pValor);
+            return AcessoTabelasJD.ObterRegistros(PROC_CONTABIL_CONSULTAR_POS_CONT_ANALITICO, ref parametrosProc);
            }
 
         public DataSet ConsultarPosicaoContabilSintetico(DateTime pDataInicial, DateTime pDataFinal)
         {
-            object[] pValor = new object[] { pDataInicial, pDataFinal };
+            object[] parametrosProc = new object[] { pDataInicial, pDataFinal };
 
-            return AcessoTabelasJD.ObterRegistros(PROC_CONTABIL_CONSULTAR_POS_CONT_SINTETICO, ref pValor);
+            return AcessoTabelasJD.ObterRegistros(PROC_CONTABIL_CONSULTAR_POS_CONT_SINTETICO, ref parametrosProc);
         }         
         
     }
